@@ -56,6 +56,7 @@ public static class Program {
 			Give (game, "Car" + n, car);
 		}
 		Make ("Finish").AddComponent<Complete> ();
+		Make ("Fall").AddComponent<Fail> ();
 		Make ("SlowZone").AddComponent<slow> ();
 		var truck = Make ("Truck");
 		truck.AddComponent<Rigidbody> ();

@@ -179,8 +179,7 @@ public class GameController : MonoBehaviour {
 		}
 
 
-		// Car5 is chosen by value 10, not 5, so values 5, 9 and up, and 0 when the pref is unset,
-		// show no car.
+		// Values 9 and up, and 0 when the pref is unset, show no car.
 		if (PlayerPrefs.GetInt ("car") == 1) {
 		
 			Car1.SetActive (true);
@@ -201,7 +200,7 @@ public class GameController : MonoBehaviour {
 			Car4.SetActive (true);
 
 		}
-		if (PlayerPrefs.GetInt ("car") == 10) {
+		if (PlayerPrefs.GetInt ("car") == 5) {
 			print ("mmmmmmmmmmmmmmmmmmmmmmmmmmmmmmmmmmm");
 
 			Car5.SetActive (true);
@@ -450,7 +449,7 @@ public class GameController : MonoBehaviour {
 
 	public void MOre()
 	{
-
+		Application.OpenURL ("https://play.google.com/store/apps/developer?id=Example+Studio");
 	}
 	public void Next(){
 

@@ -111,7 +111,7 @@ public class SceneTests : IDisposable {
 	}
 
 	[Fact]
-	public void MoreAndRateusOpenTheStorePagesAndExitQuits () {
+	public void MoreAndRateusOpenTheStorePagesAndExitQuitsAndTheLevelsMoreOpensTheDeveloperPage () {
 		Load ("Menu");
 		output.GetStringBuilder ().Clear ();
 		var menu = Script<Menu> ();
@@ -122,6 +122,9 @@ public class SceneTests : IDisposable {
 			"OpenURL https://play.google.com/store/apps/developer?id=Example+Studio",
 			"OpenURL https://play.google.com/store/apps/details?id=com.example.game",
 			"Quit" }, Lines);
+		Play (2, 1);
+		Script<GameController> ().MOre ();
+		Assert.Equal ("OpenURL https://play.google.com/store/apps/developer?id=Example+Studio", Lines.Last ());
 	}
 
 	[Fact]
@@ -150,11 +153,11 @@ public class SceneTests : IDisposable {
 
 	[Fact]
 	public void OddLevelPlacesTheCarsAndLevelOneShowsTheInfoPanelUntilSkip () {
-		Play (1, 2);
+		Play (1, 5);
 		Assert.True (Shown ("Level1") && Shown ("ROckay"));
 		Assert.False (Shown ("Desert"));
-		var car = GameObject.FindWithTag ("Player");
-		Assert.Equal ("Car2", car.name);
+		var car = Assert.Single (PlayerLoop.Objects, o => o.activeInHierarchy && o.CompareTag ("Player"));
+		Assert.Equal ("Car5", car.name);
 		Assert.Equal (new Vector3 (-407.4f, -12.59f, 2.41f), car.transform.position);
 		Assert.Equal (84.22501f, car.transform.rotation.eulerAngles.y);
 		PlayerLoop.Run (1.4f);
@@ -186,6 +189,27 @@ public class SceneTests : IDisposable {
 		var levels = Script<LevelController> ();
 		Assert.False (levels.lock4.activeSelf);
 		Assert.True (levels.lock3.activeSelf && levels.lock5.activeSelf);
+	}
+
+	[Fact]
+	public void FallRunsTheCarsFireInSlowMotionThenTheFailedScreenForThePlayerOnly () {
+		Play (3, 4);
+		var fall = GameObject.Find ("Fall");
+		PlayerLoop.Trigger (fall, new GameObject ("Rock").AddComponent<Collider> ());
+		PlayerLoop.Frame ();
+		Assert.Equal (1f, Time.timeScale);
+		PlayerLoop.Trigger (fall, GameObject.FindWithTag ("Player").GetComponent<Collider> ());
+		PlayerLoop.Frame ();
+		Assert.Equal (0.2f, Time.timeScale);
+		Assert.False (Shown ("Controlls"));
+		foreach (var fire in new [] { GameObject.Find ("fire"), GameObject.Find ("fire2") })
+			Assert.True (fire.GetComponent<ParticleSystem> ().isPlaying && fire.GetComponent<AudioSource> ().isPlaying);
+		PlayerLoop.Run (1.9f);
+		Assert.False (Shown ("Failed"));
+		PlayerLoop.Run (0.2f);
+		Assert.True (Shown ("Failed"));
+		Assert.False (Shown ("Pausedbtn") || Shown ("Controlls") || Shown ("sound") || Shown ("came"));
+		Assert.Equal (0.000001f, Time.timeScale);
 	}
 
 	[Fact]
