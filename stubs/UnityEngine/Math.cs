@@ -16,7 +16,7 @@ namespace UnityEngine {
 
 		public static Vector3 zero => new Vector3 (0f, 0f, 0f);
 		public float magnitude => (float) Math.Sqrt (x * x + y * y + z * z);
-		public Vector3 normalized => magnitude == 0f ? zero : this * (1f / magnitude);
+		public Vector3 normalized => this * (1f / magnitude);
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);

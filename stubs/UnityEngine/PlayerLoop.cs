@@ -63,7 +63,7 @@ namespace UnityEngine {
 		}
 
 		internal static void Resume (MonoBehaviour owner, IEnumerator routine) {
-			if (Logged (routine.MoveNext))
+			if (routine.MoveNext ())
 				routines.Add ((owner, routine, Time.now + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
 		}
 
@@ -74,24 +74,7 @@ namespace UnityEngine {
 		}
 
 		static void Send (MonoBehaviour script, string message, params object [] args) {
-			var method = script.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (method != null)
-				Logged (() => {
-					method.Invoke (script, args);
-					return true;
-				});
-		}
-
-		/// <summary>
-		/// As in Unity, a script's exception is written out and the loop goes on.
-		/// </summary>
-		static bool Logged (Func<bool> call) {
-			try {
-				return call ();
-			} catch (Exception e) {
-				Console.Error.WriteLine ((e as TargetInvocationException)?.InnerException ?? e);
-				return false;
-			}
+			script.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke (script, args);
 		}
 	}
 }
