@@ -13,7 +13,6 @@ namespace UnityEngine {
 		public static float timeScale = 1f;
 		internal static double now;
 		public static float deltaTime { get; internal set; }
-		public static float time => (float) now;
 	}
 
 	/// <summary>
