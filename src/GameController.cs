@@ -299,13 +299,13 @@ public class GameController : MonoBehaviour {
 
 
 		// Each flag is cleared once its coroutine starts, so it runs once per event. When both are
-		// set in the same frame, the check further down still runs, because FailedCheck has just
-		// been cleared.
-		if (FailedCheck && !CompleteCheck) {
+		// set in the same frame, the failure wins and the finish is dropped.
+		if (FailedCheck) {
 
 			StartCoroutine (FailWAit());
 
 			FailedCheck = false;
+			CompleteCheck = false;
 
 		}
 		if (CompleteCheck && !FailedCheck) {

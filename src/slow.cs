@@ -26,8 +26,8 @@ private GameObject cam;
 	{
 		if (other.gameObject.CompareTag("Player"))
 		{
-			// A second entry before the first run ends starts another run, and the first run to
-			// finish puts time back to 1.
+			// A second entry before the first run ends starts the run over.
+			StopAllCoroutines ();
 			StartCoroutine("speed");
 		}
 

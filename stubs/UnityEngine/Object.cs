@@ -105,6 +105,10 @@ namespace UnityEngine {
 			StartCoroutine ((IEnumerator) method.Invoke (this, null));
 		}
 
+		public void StopAllCoroutines () {
+			PlayerLoop.Stop (this);
+		}
+
 		public static void print (object message) {
 			Console.WriteLine (message);
 		}

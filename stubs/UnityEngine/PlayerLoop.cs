@@ -67,6 +67,10 @@ namespace UnityEngine {
 				routines.Add ((owner, routine, Time.now + ((routine.Current as WaitForSeconds)?.seconds ?? 0f)));
 		}
 
+		internal static void Stop (MonoBehaviour owner) {
+			routines.RemoveAll (r => r.owner == owner);
+		}
+
 		static void Drop () {
 			Objects = new List<GameObject> ();
 			routines.Clear ();
