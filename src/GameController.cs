@@ -1,16 +1,9 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections;
-
-using UnityEngine;
-using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using GameAnalyticsSDK;
 using UMPSDK;
-
-using UnityEngine;
-using System.Collections;
 using CnControls;
 
 /// <summary>
