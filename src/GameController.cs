@@ -278,7 +278,7 @@ public class GameController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// These tags are looked up every frame; FailWAit needs "fire" and "fire2" to exist at
+		// These tags are looked up every frame; FailWait needs "fire" and "fire2" to exist at
 		// failure.
 		car = GameObject.FindGameObjectWithTag ("Player");
 		cam = GameObject.FindGameObjectWithTag ("MainCamera");
@@ -295,7 +295,7 @@ public class GameController : MonoBehaviour {
 		// set in the same frame, the failure wins and the finish is dropped.
 		if (FailedCheck) {
 
-			StartCoroutine (FailWAit());
+			StartCoroutine (FailWait());
 
 			FailedCheck = false;
 			CompleteCheck = false;
@@ -463,7 +463,7 @@ public class GameController : MonoBehaviour {
 	/// Slow motion and fire effects first, then normal time and the failure screen. WaitForSeconds
 	/// uses scaled time, so at a 0.2 scale each 0.2 s wait lasts about 1 s of real time.
 	/// </summary>
-	IEnumerator FailWAit () {
+	IEnumerator FailWait () {
 		print ("cccccccccccccccccccccccccccccccccc");
 		Controlls.SetActive(false);
 		camcheck = true;
